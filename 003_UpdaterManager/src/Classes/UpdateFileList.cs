@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+using ICSharpCode.SharpZipLib.Zip;
+
+using Updater.Data.Properties;
+using Updater.Manager.Interfaces;
+using Updater.Manager.Properties;
+
+namespace Updater.Manager.Classes
+{
+	/// <summary>
+	/// Filled once, at construction, from every *.exe in the folder. Each file is opened as a zip
+	/// archive to read its manifest.
+	/// </summary>
+	public class UpdateFileList : List<UpdateFile>, IUpdateFileList
+	{
+		readonly string filePath;
+
+		#region Constructor(s)
+
+		public UpdateFileList(string filePath)
+		{
+			this.filePath = filePath;
+
+			BuildList();
+		}
+
+		#endregion
+
+		#region Public Properties
+
+		public string FilePath
+		{
+			get { return filePath; }
+		}
+
+		#endregion
+
+		#region Public Methods
+
+		/// <summary>
+		/// Returns the first package read, or null when the folder held none.
+		/// </summary>
+		public UpdateFile MostRecentUpdate()
+		{
+			return Count > 0 ? (base[0]) : null;
+		}
+		#endregion
+
+		#region Private Methods
+
+		private void BuildList()
+		{
+			var updateFiles = Directory.GetFiles(FilePath, "*.exe");
+			foreach (var updateFile in updateFiles)
+			{
+				var packageId = Path.GetFileNameWithoutExtension(updateFile);
+
+				var zip = new ZipFile(updateFile);
+
+                // The manifest sits under a folder named after the package file, so the file name
+                // must equal the package ID used inside the archive.
+                var ze = zip.GetEntry(@"Data/Updater/Updates/" + packageId + @"/XML/PackageManifest.xml");
+				var zipStream = zip.GetInputStream(ze);
+				using (var sr = new StreamReader(zipStream))
+				{
+	                var packageManifest = sr.ReadToEnd();
+
+					var xdoc = XElement.Parse(packageManifest);
+
+					// A missing element becomes an empty string, and only the first match anywhere
+					// in the document counts. The result version is parsed from the raw manifest
+					// text.
+					Add(new UpdateFile(GetNodeValue(xdoc.Descendants("UpdateID").FirstOrDefault()),
+					                   GetNodeValue(xdoc.Descendants("Type").FirstOrDefault()),
+					                   GetNodeValue(xdoc.Descendants("Description").FirstOrDefault()),
+					                   GetNodeValue(xdoc.Descendants("TargetPackageIDs").FirstOrDefault()),
+					                   GetNodeValue(xdoc.Descendants("UpdateCompleteStage").FirstOrDefault()),
+					                   ManagerUtils.GetResultVersion(packageManifest),
+					                   GetNodeValueBool(xdoc.Descendants("PowershellNeeded").FirstOrDefault())));
+				}
+				
+				zip.Close();
+			}
+
+		}
+
+		static bool GetNodeValueBool(XElement node)
+		{
+			var res = GetNodeValue(node);
+			// Matching ignores case, so "True" counts. Any other text, or a missing element, is
+			// false.
+			return res.ToLower() == "true";
+		}
+
+		static string GetNodeValue(XElement node)
+		{
+			return node != null ? node.Value : string.Empty;
+		}
+		#endregion
+	}
+}
