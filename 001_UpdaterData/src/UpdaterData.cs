@@ -27,7 +27,7 @@ namespace Updater.Data
         /// Slot i receives column i of each row; an unknown name leaves a null slot, which fails
         /// only when a row is filled.
         /// </summary>
-        public PropertyInfo[] BuildFieldMap<T>(string[] propertyNames)
+        public PropertyInfo[] BuildFieldMap<T>(params string[] propertyNames)
         {
             PropertyInfo[] fieldInfo = new PropertyInfo[propertyNames.Length];
             int i = 0;

@@ -6,7 +6,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using Updater.Data;
 using Updater.Manager.Classes;
 using Updater.Manager.Enums;

@@ -7,7 +7,6 @@ using System.Xml.Linq;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using Updater.Data.Properties;
 using Updater.Manager.Interfaces;
 using Updater.Manager.Properties;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using Microsoft.Practices.Unity;
+using Unity;
 using Updater.Manager.Enums;
 using Updater.Manager.Properties;
 using Updater.Manager.Interfaces;

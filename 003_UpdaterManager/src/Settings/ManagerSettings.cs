@@ -28,6 +28,14 @@ namespace Updater.Manager.Settings
             set { SetCurrentPasswordAlias(value); }
         }
 
+        /// <summary>
+        /// A player's share as a format string over its address.
+        /// </summary>
+        public static string PlayerShare
+        {
+            get { return GetPlayerShare(); }
+        }
+
         public static string CurrentIpListPath
         {
             // With both settings empty this combines to an empty path, which Model treats as "no
@@ -37,7 +45,7 @@ namespace Updater.Manager.Settings
 
         private static void CreateSettingsXml()
         {
-            // Template with all three elements present, so later SetNodeValue calls find a node to
+            // Template with all four elements present, so later SetNodeValue calls find a node to
             // update.
             const string data =
                 @"<?xml version=""1.0"" encoding=""UTF-8""?>
@@ -45,6 +53,7 @@ namespace Updater.Manager.Settings
     <CurrentIpListFileName></CurrentIpListFileName>
     <CurrentIpListFolder></CurrentIpListFolder>    
     <CurrentPasswordAlias></CurrentPasswordAlias>
+    <PlayerShare></PlayerShare>
 </Settings>
 ";
             using (var sw = new StreamWriter(SettingsPath()))
@@ -77,6 +86,17 @@ namespace Updater.Manager.Settings
                 currentPasswordAlias = "Inspired";
             }
             return currentPasswordAlias;
+        }
+
+        private static string GetPlayerShare()
+        {
+            var playerShare = GetNodeValue(GetSettingsXml(), "PlayerShare");
+            // An empty or missing element falls back to the player's administrative C$ share.
+            if (playerShare == string.Empty)
+            {
+                playerShare = @"\\{0}\C$";
+            }
+            return playerShare;
         }
 
         private static string GetNodeValue(XElement xml, string nodeName)

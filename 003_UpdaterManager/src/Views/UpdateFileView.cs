@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 
 using Updater.Manager.Classes;
-using Updater.Manager.Extensions;
 using Updater.Manager.Interfaces;
 
 namespace Updater.Manager.Views

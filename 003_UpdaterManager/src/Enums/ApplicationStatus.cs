@@ -1,0 +1,8 @@
+namespace Updater.Manager.Enums
+{
+    public enum ApplicationStatus
+    {
+        StatusOk,
+        StatusNotOk
+    }
+}

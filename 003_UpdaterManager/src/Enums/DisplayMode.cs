@@ -1,0 +1,8 @@
+namespace Updater.Manager.Enums
+{
+    public enum DisplayMode
+    {
+        Normal,
+        Import
+    }
+}

@@ -1,0 +1,9 @@
+namespace Updater.Manager.Enums
+{
+    public enum UpdateCompleteStage
+    {
+        Reboot,
+        ResultVersion,
+        Timed
+    }
+}

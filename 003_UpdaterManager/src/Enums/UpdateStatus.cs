@@ -1,0 +1,12 @@
+namespace Updater.Manager.Enums
+{
+    public enum UpdateStatus
+    {
+        AwaitingUpdate,
+        Updating,
+        Rebooting,
+        StartingApps,
+        Success,
+        Error
+    }
+}

@@ -1,0 +1,9 @@
+using Updater.Manager.Enums;
+
+namespace Updater.Manager.Interfaces
+{
+    public interface IPingService
+    {
+        PingResult Ping(string ipAddress);
+    }
+}

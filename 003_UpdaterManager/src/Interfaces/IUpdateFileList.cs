@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Updater.Manager.Classes;
+
+namespace Updater.Manager.Interfaces
+{
+    public interface IUpdateFileList : IList<UpdateFile>
+    {
+        UpdateFile MostRecentUpdate();
+    }
+}

@@ -1,0 +1,11 @@
+using System.Xml.Linq;
+
+namespace Updater.Manager.Interfaces
+{
+    public interface IUpdateLog
+    {
+        XElement Xml { get; }
+
+        void Parse(string xmlText);
+    }
+}
