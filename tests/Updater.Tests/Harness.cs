@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.Serialization;
@@ -59,14 +60,14 @@ namespace Updater.Tests
         }
 
         /// <summary>
-        /// Acts on the first shown window of type T as soon as it opens.
+        /// Acts on the first shown window that matches as soon as it opens.
         /// </summary>
-        public static void WhenShown<T>(Action<T> act) where T : Form
+        public static void WhenShown(Func<Form, bool> match, Action<Form> act)
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
                 if (form != null)
                 {
                     timer.Dispose();
@@ -81,18 +82,23 @@ namespace Updater.Tests
         /// </summary>
         public static void WhenMessageShown(DialogResult answer, Action<string> read)
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            WhenShown(form => form.GetType().Name == "MessageBoxForm", box =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                if (box != null)
-                {
-                    timer.Dispose();
-                    read((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
-                    box.DialogResult = answer;
-                }
-            };
-            timer.Start();
+                read((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                box.DialogResult = answer;
+            });
+        }
+
+        /// <summary>
+        /// Types a path into the next open or save dialog and accepts it.
+        /// </summary>
+        public static void WhenFileDialogShown(string path)
+        {
+            WhenShown(form => form.GetType().Name == "DialogForm", dialog =>
+            {
+                dialog.Controls.OfType<ComboBox>().First(combo => combo.GetType() == typeof(ComboBox) && combo.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                dialog.Controls.OfType<Button>().First(button => button.Text == "Save" || button.Text == "Open").PerformClick();
+            });
         }
 
         public static void WriteOptions(params string[] aliasesAndPasswords)
@@ -133,6 +139,7 @@ namespace Updater.Tests
                 new XElement("ResultVersion", resultVersion),
                 new XElement("PowershellNeeded", powershellNeeded)).Save(Path.Combine(root, "XML", "PackageManifest.xml"));
             ZipFile.CreateFromDirectory(staging, Path.Combine(Utils.UpdatesPath, updateId + ".exe"));
+            Directory.CreateDirectory(Path.Combine(Utils.UpdatesPath, updateId));
             Directory.Move(Path.Combine(root, "Files"), Path.Combine(Utils.UpdatesPath, updateId, "Files"));
             Directory.Delete(staging, true);
         }

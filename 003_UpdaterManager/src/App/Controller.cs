@@ -191,6 +191,8 @@ namespace Updater.Manager.App
 
     private void OverrideIncompatiblePlayers(object sender, EventArgs e)
     {
+      presenter.OverrideIncompatiblePlayers();
+      presenter.UpdateUpdatePlayersButtonEnabledState();
     }
 
     public void CheckTargetPlayers()
@@ -343,6 +345,7 @@ namespace Updater.Manager.App
       {
         presenter.UpdateCurrentIpListPath();
         model.LoadIpList();
+        LoadPlayerList(model.PlayerList);
       }
     }
 
@@ -376,16 +379,15 @@ namespace Updater.Manager.App
       bool keyHandled = false;
       if (key == '\r')
       {
-        // Enter on an empty box adds the next free address; otherwise the text is added without
-        // the format and duplicate checks that AddIpAddress applies.
+        // Enter on an empty box adds the next free address; otherwise the text is added as the
+        // Add button adds it.
         if (presenter.IpEditText == string.Empty)
         {
           AddNextIpAddress();
         }
         else
         {
-          presenter.AddPlayer(presenter.IpEditText);
-          presenter.IpEditText = string.Empty;
+          AddIpAddress();
         }
         UpdateButtonsEnabledState();
         keyHandled = true;
@@ -415,7 +417,7 @@ namespace Updater.Manager.App
     public void QuerySaveChanges()
     {
       if (IsIpListDirty() && presenter.QuerySaveChanges())
-        SaveIpList();
+        Save();
     }
     
     public void Save()
@@ -741,10 +743,10 @@ namespace Updater.Manager.App
       {
         // This batch file does not depend on the player, so deleting it once per player is
         // repeated work; only the per-address version info file differs.
-        string path = "C:\\Data\\Updater\\GetLogFile.bat";
+        string path = Path.Combine(Utils.AppPath(), "GetLogFile.bat");
         if (File.Exists(path))
           File.Delete(path);
-        path = string.Format("C:\\Data\\Updater\\AMX.VersionInfo_{0}.xml", player.IpAddress);
+        path = Path.Combine(Utils.AppPath(), string.Format("AMX.VersionInfo_{0}.xml", player.IpAddress));
         if (File.Exists(path))
           File.Delete(path);
       }
@@ -764,7 +766,7 @@ namespace Updater.Manager.App
       {
         // Log file names take the form "<UpdateId>-<IpAddress>.xml"; clearing them first means any
         // log read later comes from this run.
-        string logFile = @"C:\Data\Updater\Logs\" + updateFile.UpdateId + "-" + player.IpAddress + ".xml";
+        string logFile = Utils.LogPath(updateFile.UpdateId, player.IpAddress);
         if (File.Exists(logFile))
           File.Delete(logFile);
       }
@@ -842,6 +844,17 @@ namespace Updater.Manager.App
       return result;
     }
 
+    private PlayerList FilterByPackageId(IEnumerable<Player> filteredPlayers)
+    {
+      var result = new PlayerList();
+      var results = from player in filteredPlayers 
+                    where player.VersionInfo.ToLower().Contains(packageIdFilter.ToLower()) 
+                    orderby player.VersionInfo 
+                    select player;
+      result.AddRange(results);
+      return result;
+    }
+
     private PlayerList FilterBySelected(IEnumerable<Player> filteredPlayers)
     {
       IEnumerable<Player> players = null;
@@ -868,7 +881,7 @@ namespace Updater.Manager.App
     /// <summary>
     /// Filters always start from the full list saved by StartFiltering, never from what is on
     /// screen, so removing a filter brings the hidden players back. They apply in the order
-    /// selected, address, store, type, and each step re-sorts the list.
+    /// selected, address, store, type, package id, and each step re-sorts the list.
     /// </summary>
     public void FilterPlayers()
     {
@@ -882,6 +895,8 @@ namespace Updater.Manager.App
         foundPlayers = FilterByStoreName(foundPlayers);
       if (!String.IsNullOrEmpty(playerTypeFilter))
         foundPlayers = FilterByPlayerType(foundPlayers);
+      if (!String.IsNullOrEmpty(packageIdFilter))
+        foundPlayers = FilterByPackageId(foundPlayers);
       presenter.SetPlayers(foundPlayers);
     }
 
@@ -953,7 +968,8 @@ namespace Updater.Manager.App
 
     private List<string> GetPackageIdFilterItems()
     {
-      return new List<string>();
+      var packageIds = from player in filterPlayers orderby player.VersionInfo select player.VersionInfo;
+      return packageIds.Distinct().ToList();
     }
 
     private List<string> GetPlayerTypeFilterItems()

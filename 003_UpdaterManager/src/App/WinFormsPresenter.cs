@@ -243,7 +243,8 @@ namespace Updater.Manager.App
 
         public void DeleteNonUpdateableIpItems()
         {
-            foreach (ListViewItem listViewItem in view.IpList.Items)
+            // A copy is enumerated, since rows are removed on the way.
+            foreach (ListViewItem listViewItem in view.IpList.Items.Cast<ListViewItem>().ToList())
             {
                 // A row is kept only when both its ping succeeded and it was found ready to be
                 // updated. Failing either check removes it.
@@ -296,14 +297,14 @@ namespace Updater.Manager.App
             if (item != null)
             {
                 item.SubItems[IpListColumns.UpdateStatus].Text = status;
-                // Only the exact Success and Error texts get green or red. Any other status, such
-                // as progress text, is shown in gray.
+                // Success gets green and an Error text, with or without its message, red. Any
+                // other status, such as progress text, is shown in gray.
                 if (status == Resources.Success)
                 {
                     item.SubItems[IpListColumns.UpdateStatus].ForeColor = Color.Green;
                 }
                 else
-                    if (status == Resources.Error)
+                    if (status.StartsWith(Resources.Error))
                     {
                         item.SubItems[IpListColumns.UpdateStatus].ForeColor = Color.Red;
                     }
@@ -430,7 +431,7 @@ namespace Updater.Manager.App
         public PlayerList GetUnsuccessfullyUpdatedPlayers()
         {
             var players = new PlayerList();
-            var playerList = view.IpList.Items.Cast<ListViewItem>().Where(item => item.SubItems[IpListColumns.UpdateStatus].Text == Resources.Error).Select(item => NewPlayer(item));
+            var playerList = view.IpList.Items.Cast<ListViewItem>().Where(item => item.SubItems[IpListColumns.UpdateStatus].Text.StartsWith(Resources.Error)).Select(item => NewPlayer(item));
             players.AddRange(playerList);
             return players;
         }
@@ -565,7 +566,9 @@ namespace Updater.Manager.App
         public void LaunchOptionsDialog()
         {
             var view = new OptionsView();
-            view.ShowDialog();
+            // The aliases are read again, so the password list shows what was saved.
+            if (view.ShowDialog() == DialogResult.OK)
+                Initialize();
         }
 
         public bool ListContainsIpAddress(string ip)
@@ -662,6 +665,20 @@ namespace Updater.Manager.App
                         item.SubItems[IpListColumns.UpdateStatus].ForeColor = Color.Red;
                         item.SubItems[IpListColumns.PackageId].ForeColor = Color.Red;
                         break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Marks the highlighted players shown as incompatible as ready to be updated.
+        /// </summary>
+        public void OverrideIncompatiblePlayers()
+        {
+            foreach (ListViewItem item in view.IpList.SelectedItems)
+            {
+                if (item.SubItems[IpListColumns.UpdateStatus].Text == Resources.IncompatiblePlayer)
+                {
+                    SetPackageIdSuccess(item.SubItems[IpListColumns.IpAddress].Text, PackageIdSuccess.ReadyToBeUpdated);
                 }
             }
         }

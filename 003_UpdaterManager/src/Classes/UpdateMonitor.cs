@@ -174,8 +174,8 @@ namespace Updater.Manager.Classes {
                     updateStatusMessage = Resources.Success;
                     break;
             }
-            // Trim removes the stray " - " spacing when the resource text or the error message is
-            // empty.
+            // Trim removes only surrounding spaces, so an error shows as "Error - <message>", or
+            // "Error -" when the message is empty.
             updateStatusMessage = updateStatusMessage.Trim();
             presenter.DisplayUpdateStatus(ip, updateStatusMessage);
         }
@@ -187,8 +187,12 @@ namespace Updater.Manager.Classes {
                 // application status decides the result from then on.
                 if (monitorItem.ReachedReboot) {
                     ApplicationStatus startupResult = statusService.GetPlayerStatus(ip);
+                    // StatusOk again on the pass after StartingApps: the player came through its
+                    // reboot.
+                    bool passedReboot = monitorItem.PassedReboot;
+                    monitorItem.PassedReboot = startupResult == ApplicationStatus.StatusOk;
                     return (startupResult == ApplicationStatus.StatusOk) ?
-                        UpdateStatus.StartingApps : UpdateStatus.AwaitingUpdate;
+                        (passedReboot ? UpdateStatus.Success : UpdateStatus.StartingApps) : UpdateStatus.AwaitingUpdate;
 
                 }
                 PingService svc = new PingService();

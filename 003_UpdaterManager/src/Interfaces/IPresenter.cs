@@ -94,6 +94,8 @@ namespace Updater.Manager.Interfaces
 
         bool LoadIpList();
 
+        void OverrideIncompatiblePlayers();
+
         bool PingIsSuccessful(string ip);
 
         bool QuerySaveChanges();

@@ -105,9 +105,8 @@ namespace Updater.Manager.Views {
 			ComponentTree.Columns.Add(new TreeListColumn("ComponentName", "Component Name", 300));
 			ComponentTree.Columns.Add(new TreeListColumn("BuildNumber", "Build Number", 120));
 			foreach (string path in folders) {
-				// The top-level node shows only the folder's own name, with the Files path and its
-				// backslash removed.
-				Node node = new Node(path.Replace(filesDirPath + @"\", string.Empty));
+				// The top-level node shows only the folder's own name.
+				Node node = new Node(Path.GetFileName(path));
 				string[] filePaths = Directory.GetFiles(path);
 				foreach (string filePath in filePaths) {
 					Node childNode = new Node();
@@ -133,9 +132,17 @@ namespace Updater.Manager.Views {
 		}
 
 		private void CopyExecutableButton_Click(object sender, EventArgs e) {
+			CopyDetails(true);
 		}
 
 		private void CopyAllButtonClick(object sender, EventArgs e) {
+			CopyDetails(false);
+		}
+
+		/// <summary>
+		/// Copies the Copy All lines; with executablesOnly, only the .exe files and their folders.
+		/// </summary>
+		private void CopyDetails(bool executablesOnly) {
 			string seperator = "\t";
 			StringBuilder sb = new StringBuilder();
 			// Output is formatted as follows;
@@ -143,6 +150,15 @@ namespace Updater.Manager.Views {
 			//	[ComponentFile]	[ComponentBuild]
 			if (ComponentTree.Nodes.Count > 0) {
 				foreach (Node node in ComponentTree.Nodes) {
+					StringBuilder fileLines = new StringBuilder();
+					foreach (Node childNode in node.Nodes) {
+						if (!executablesOnly || Convert.ToString(childNode[0]).EndsWith(".exe", StringComparison.OrdinalIgnoreCase)) {
+							fileLines.AppendLine(seperator + childNode[0] + seperator + childNode[1]);
+						}
+					}
+					if (executablesOnly && fileLines.Length == 0) {
+						continue;
+					}
 					string line = string.Empty;
 					// A folder with no files gets a leading tab, so its line is indented like a
 					// file row.
@@ -151,9 +167,7 @@ namespace Updater.Manager.Views {
 					}
 					line += node[0] + seperator + node[1];
 					sb.AppendLine(line);
-					foreach (Node childNode in node.Nodes) {
-						sb.AppendLine(seperator + childNode[0] + seperator + childNode[1]);
-					}
+					sb.Append(fileLines);
 				}
 			}
 			// SetText rejects an empty string, so nothing is copied when the tree is empty.
