@@ -27,9 +27,10 @@ namespace PsExec
             for (; i < args.Length; i++)
             {
                 string arg = args[i];
-                if (arg.StartsWith(@"\\") && ip == null)
+                // Mono's process start reads the command line as a shell does, so \\ip comes as \ip.
+                if (arg.StartsWith(@"\") && ip == null)
                 {
-                    ip = arg.Substring(2);
+                    ip = arg.TrimStart('\\');
                 }
                 else if (arg == "-u" || arg == "-p")
                 {
