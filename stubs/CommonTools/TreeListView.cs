@@ -89,20 +89,13 @@ namespace CommonTools
 
     public class TreeListColumn
     {
-        private string fieldName;
         private string caption;
         private int width;
 
         public TreeListColumn(string fieldName, string caption, int width)
         {
-            this.fieldName = fieldName;
             this.caption = caption;
             this.width = width;
-        }
-
-        public string FieldName
-        {
-            get { return fieldName; }
         }
 
         public string Caption
