@@ -62,7 +62,12 @@ namespace Updater.Tests
                 view.Controller.ProcessIpEditKeyPress('\r');
                 Assert.Equal(Resources.IPAddressIsAlreadyInTheList, refused);
 
-                Assert.Equal(new[] { "127.0.0.5", "127.0.0.6", "127.0.0.10", "127.0.0.11", "127.0.0.12" }, Harness.Addresses(view));
+                // Next stops at the end of the last address's subnet.
+                view.IpEdit.Text = "127.0.0.255";
+                Harness.Click(view, "AddIpButton");
+                Harness.Click(view, "NextIpButton");
+
+                Assert.Equal(new[] { "127.0.0.5", "127.0.0.6", "127.0.0.10", "127.0.0.11", "127.0.0.12", "127.0.0.255" }, Harness.Addresses(view));
                 Assert.Equal(string.Empty, view.IpEdit.Text);
             }
         }

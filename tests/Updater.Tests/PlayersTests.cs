@@ -57,6 +57,20 @@ namespace Updater.Tests
         }
 
         [Fact]
+        public void CheckTakesBlankTargetsForPlayersWithoutAVersionOnly()
+        {
+            Harness.Reset();
+            Harness.MakePackage("UPD550", "ResultVersion", "BLANK", "1.1", false);
+            Harness.MakePlayer("127.0.0.2", string.Empty);
+            Harness.MakePlayer("127.0.0.3", "1.0.5");
+            using (MainView view = StartWithPlayers("127.0.0.2", "127.0.0.3"))
+            {
+                Assert.Equal(Resources.ReadyToBeUpdated, Harness.Cell(view, "127.0.0.2", IpListColumns.UpdateStatus));
+                Assert.Equal(Resources.IncompatiblePlayer, Harness.Cell(view, "127.0.0.3", IpListColumns.UpdateStatus));
+            }
+        }
+
+        [Fact]
         public void CheckRefusesAPowershellUpdateToAPlayerWithoutPowershell()
         {
             Harness.Reset();
