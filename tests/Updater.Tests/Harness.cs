@@ -39,6 +39,9 @@ namespace Updater.Tests
                 Directory.CreateDirectory(folder);
             }
             File.Delete(Path.Combine(Utils.AppPath(), "Settings", "Options.xml"));
+            // Mono's file dialog opens in the folder that it remembers from an earlier run, and
+            // stops on a warning when that folder is gone; on a first start it remembers none.
+            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono", "mwf_config"));
             new XElement("Settings",
                 new XElement("CurrentIpListFileName"),
                 new XElement("CurrentIpListFolder"),
@@ -125,7 +128,7 @@ namespace Updater.Tests
         /// </summary>
         public static void MakePackage(string updateId, string stage, string targets, string resultVersion, bool powershellNeeded)
         {
-            string staging = Path.Combine(Path.GetTempPath(), "package-" + updateId);
+            string staging = Path.Combine(Utils.AppPath(), "package-" + updateId);
             string root = Path.Combine(staging, "Data", "Updater", "Updates", updateId);
             Directory.CreateDirectory(Path.Combine(root, "XML"));
             Directory.CreateDirectory(Path.Combine(root, "Files", "Player"));

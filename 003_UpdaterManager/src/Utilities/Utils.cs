@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
+using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Text;
 using Updater.Manager.Settings;
@@ -26,7 +26,13 @@ namespace Updater.Utilities
         /// </summary>
         public static IEnumerable<string> LocalIpAddressList
         {
-            get { return Dns.GetHostAddresses(Dns.GetHostName()).Select(address => address.ToString()); }
+            get
+            {
+                // Read from the network interfaces, so that no name lookup is needed.
+                return NetworkInterface.GetAllNetworkInterfaces()
+                    .SelectMany(networkInterface => networkInterface.GetIPProperties().UnicastAddresses)
+                    .Select(address => address.Address.ToString());
+            }
         }
 
         public static string AppPath()
