@@ -46,11 +46,6 @@ namespace CommonTools
         {
         }
 
-        public new void BeginUpdate()
-        {
-            base.BeginUpdate();
-        }
-
         // Shows the nodes as rows, replacing the rows shown before.
         public new void EndUpdate()
         {

@@ -16,8 +16,6 @@ namespace PsExec
     public static class Program
     {
         private const string DefaultPlayerShare = @"\\{0}\C$";
-        private const string Usage =
-            @"Usage: PsExec \\<ip> -u <user> -p <password> [-c] [-f] <program> [args...]";
 
         public static int Main(string[] args)
         {
@@ -36,12 +34,6 @@ namespace PsExec
                 {
                     // The value is accepted and ignored.
                     i++;
-                    if (i >= args.Length)
-                    {
-                        Console.Error.WriteLine("Missing value for " + arg + ".");
-                        Console.Error.WriteLine(Usage);
-                        return 1;
-                    }
                 }
                 else if (arg == "-c")
                 {
@@ -51,12 +43,6 @@ namespace PsExec
                 {
                     // Accepted and ignored: the copy always overwrites.
                 }
-                else if (arg.StartsWith("-"))
-                {
-                    Console.Error.WriteLine("Unknown option " + arg + ".");
-                    Console.Error.WriteLine(Usage);
-                    return 1;
-                }
                 else
                 {
                     break;
@@ -64,7 +50,6 @@ namespace PsExec
             }
             if (string.IsNullOrEmpty(ip) || i >= args.Length)
             {
-                Console.Error.WriteLine(Usage);
                 return 1;
             }
 

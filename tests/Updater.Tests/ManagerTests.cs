@@ -48,7 +48,7 @@ namespace Updater.Tests
                 view.IpEdit.Text = "127.0.0.5";
                 Harness.Click(view, "AddIpButton");
                 Harness.Click(view, "NextIpButton");
-                view.RangeFromEdit.Text = "127.0.0.12";
+                view.RangeFromEdit.Text = "127.0.0.30";
                 view.RangeToEdit.Text = "127.0.0.10";
                 Harness.Click(view, "AddRangeButton");
                 // Enter on a filled box checks the text as the Add button does.
@@ -67,7 +67,9 @@ namespace Updater.Tests
                 Harness.Click(view, "AddIpButton");
                 Harness.Click(view, "NextIpButton");
 
-                Assert.Equal(new[] { "127.0.0.5", "127.0.0.6", "127.0.0.10", "127.0.0.11", "127.0.0.12", "127.0.0.255" }, Harness.Addresses(view));
+                // A range of more than 16 rows keeps its order too.
+                string[] range = Enumerable.Range(10, 21).Select(last => "127.0.0." + last).ToArray();
+                Assert.Equal(new[] { "127.0.0.5", "127.0.0.6" }.Concat(range).Concat(new[] { "127.0.0.255" }), Harness.Addresses(view));
                 Assert.Equal(string.Empty, view.IpEdit.Text);
             }
         }

@@ -23,7 +23,6 @@ namespace Updater.Manager.Views
 		public MainView()
 		{
 			InitializeComponent();
-			IpList.ListViewItemSorter = sorter;
 		}
 
 		#endregion
@@ -219,6 +218,8 @@ namespace Updater.Manager.Views
 		void IpListMenuOpening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			controller.BuildIpListPopupMenu(IpListMenu.Items);
+			// .NET Framework starts the Opening of a menu with no items as cancelled.
+			e.Cancel = false;
 		}
 
 		void IpListSelectedIndexChanged(object sender, EventArgs e)
@@ -248,6 +249,8 @@ namespace Updater.Manager.Views
 			sorter.SortOrder = sorter.SortColumn == e.Column && sorter.SortOrder == SortOrder.Ascending
 				? SortOrder.Descending : SortOrder.Ascending;
 			sorter.SortColumn = e.Column;
+			// The list gets its sorter only now, so rows keep the order they were added in until then.
+			IpList.ListViewItemSorter = sorter;
 			IpList.Sort();
 		}
 
