@@ -13,8 +13,8 @@ namespace Updater.Data
         private Assembly assembly;
         private readonly List<ProviderInfo> providerList = new List<ProviderInfo>();
         /// <summary>
-        /// Set false after the first row passes the column check and never reset, so later queries
-        /// on this instance skip the check.
+        /// Set false after the first row of a query passes the column check, and true again by each
+        /// GetData call, so every query is checked once.
         /// </summary>
         private bool firstRun = true;
 
@@ -47,6 +47,7 @@ namespace Updater.Data
         public List<T> GetData<T>(ProviderName providerName, string query, PropertyInfo[] fieldMap) where T : new()
         {
             CheckLoadAssembly(providerName);
+            firstRun = true;
 
             Type[] types = this.assembly.GetTypes();
 

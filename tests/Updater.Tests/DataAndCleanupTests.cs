@@ -49,6 +49,8 @@ namespace Updater.Tests
         {
             var data = new UpdaterData();
             var map = data.BuildFieldMap<Player>("Description");
+            // Each query is checked, not only the first on an instance.
+            data.GetData<Player>(ProviderName.Firebird, SqlQueries.FirebirdComposerPlayer, data.BuildFieldMap<Player>("Description", "IpAddress"));
 
             Exception error = Assert.Throws<Exception>(() => data.GetData<Player>(ProviderName.Firebird, SqlQueries.FirebirdComposerPlayer, map));
             Assert.Equal("reader.FieldCount must equal fieldMap.Length", error.Message);

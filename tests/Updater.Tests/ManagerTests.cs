@@ -106,6 +106,11 @@ namespace Updater.Tests
                 view.IpEdit.Text = "127.0.0.5";
                 Harness.Click(view, "AddIpButton");
                 Assert.True(view.SaveButton.Enabled);
+                // New asks for a name first; cancelling that keeps the list.
+                Harness.WhenShown(form => form.GetType().Name == "DialogForm", dialog =>
+                    dialog.Controls.OfType<Button>().First(button => button.Text == "Cancel").PerformClick());
+                Harness.Click(view, "NewButton");
+                Assert.Equal(new[] { "127.0.0.5" }, Harness.Addresses(view));
                 // Closing asks to save; a list that was never saved is given a name first.
                 Harness.WhenMessageShown(DialogResult.Yes, text => { });
                 Harness.WhenFileDialogShown(path);
@@ -120,6 +125,10 @@ namespace Updater.Tests
                 Harness.Click(view, "LoadButton");
                 Assert.Equal(new[] { "127.0.0.5" }, Harness.Addresses(view));
                 Assert.False(view.SaveButton.Enabled);
+
+                Harness.Click(view, "NewButton");
+                Assert.Empty(view.IpList.Items);
+                Assert.Equal(string.Empty, ManagerSettings.CurrentIpListPath);
             }
         }
 
@@ -209,7 +218,7 @@ namespace Updater.Tests
             Harness.SaveIpList("Filter.xml",
                 new Player { Check = "1", IpAddress = "127.0.0.2", StoreName = "Leeds", PlayerType = "Beamer" },
                 new Player { Check = "1", IpAddress = "127.0.0.3", StoreName = "York", PlayerType = "Screen" },
-                new Player { Check = "0", IpAddress = "127.0.0.4", StoreName = "Leeds", PlayerType = "Screen" });
+                new Player { Check = "0", IpAddress = "127.0.0.4", StoreName = "Leeds1", PlayerType = "Screen" });
             ManagerSettings.CurrentIpListFolder = Utils.AppPath();
             ManagerSettings.CurrentIpListFileName = "Filter.xml";
             using (MainView view = Harness.Start())

@@ -221,9 +221,13 @@ namespace Updater.Manager.App
     public void CreateNewIplist()
     {
       // A non-empty list is saved first, which may prompt for a file name, before the current path
-      // is cleared and the list emptied.
+      // is cleared and the list emptied; a cancelled prompt leaves the list as it is.
       if (presenter.PlayerCount > 0)
+      {
         Save();
+        if (ManagerSettings.CurrentIpListPath == string.Empty)
+          return;
+      }
       ManagerSettings.CurrentIpListFileName = string.Empty;
       ManagerSettings.CurrentIpListFolder = string.Empty;
       presenter.DeleteAllPlayers();
@@ -571,8 +575,8 @@ namespace Updater.Manager.App
       }
       catch (Exception ex)
       {
-        MessageBox.Show("An Error has Occurred",
-                        string.Format("{0} - {1}", ex.GetType().Name, ex.Message));
+        MessageBox.Show(string.Format("{0} - {1}", ex.GetType().Name, ex.Message),
+                        "An Error has Occurred");
       }
       presenter.ClearAllPlayerHighlights();
       // A short pause before the success and failure lists are read from the presenter.

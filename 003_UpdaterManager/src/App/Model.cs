@@ -28,11 +28,13 @@ namespace Updater.Manager.App
 		{
 			get { return playerList; }
 			// Replaces contents in place instead of swapping the reference, so holders of the old
-			// PlayerList see the new items.
+			// PlayerList see the new items. The items are copied first, so the list itself may be
+			// assigned back.
 			set
 			{
+				var items = value.ToList();
 				playerList.Clear();
-				foreach (var item in value)
+				foreach (var item in items)
 				{
 					playerList.Add( item );
 				}

@@ -498,8 +498,8 @@ namespace Updater.Manager.App
         public void LaunchComponentVersionsDialog()
         {
             // Expects an update to have been chosen, because updateFile must not be null here.
-            var view = new ComponentVersionsView { UpdateId = updateFile.UpdateId };
-            view.ShowDialog();
+            using (var view = new ComponentVersionsView { UpdateId = updateFile.UpdateId })
+                view.ShowDialog();
         }
 
         public void ClearAllPlayerHighlights()
@@ -565,10 +565,12 @@ namespace Updater.Manager.App
 
         public void LaunchOptionsDialog()
         {
-            var view = new OptionsView();
-            // The aliases are read again, so the password list shows what was saved.
-            if (view.ShowDialog() == DialogResult.OK)
-                Initialize();
+            using (var view = new OptionsView())
+            {
+                // The aliases are read again, so the password list shows what was saved.
+                if (view.ShowDialog() == DialogResult.OK)
+                    Initialize();
+            }
         }
 
         public bool ListContainsIpAddress(string ip)
@@ -623,10 +625,12 @@ namespace Updater.Manager.App
 
             // The list shown is always built from Utils.UpdatesPath, and the updateFileList
             // argument is not used. Cancelling returns null.
-            var view = new UpdateFileView {UpdateFileList = new UpdateFileList(Utils.UpdatesPath)};
-            if (view.ShowDialog() == DialogResult.OK)
+            using (var view = new UpdateFileView {UpdateFileList = new UpdateFileList(Utils.UpdatesPath)})
             {
-                result = view.UpdateFile;
+                if (view.ShowDialog() == DialogResult.OK)
+                {
+                    result = view.UpdateFile;
+                }
             }
             return result;
         }
@@ -1025,7 +1029,7 @@ namespace Updater.Manager.App
 
         public void ShowLogWindows(string logPath)
         {
-            IUpdateLogView view = new UpdateLogView();
+            using (IUpdateLogView view = new UpdateLogView())
             using (StreamReader reader = new StreamReader(logPath))
             {
                 string logXml = reader.ReadToEnd();

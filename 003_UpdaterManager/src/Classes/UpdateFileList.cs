@@ -60,31 +60,32 @@ namespace Updater.Manager.Classes
 			{
 				var packageId = Path.GetFileNameWithoutExtension(updateFile);
 
-				var zip = new ZipFile(updateFile);
-
-                // The manifest sits under a folder named after the package file, so the file name
-                // must equal the package ID used inside the archive.
-                var ze = zip.GetEntry(@"Data/Updater/Updates/" + packageId + @"/XML/PackageManifest.xml");
-				var zipStream = zip.GetInputStream(ze);
-				using (var sr = new StreamReader(zipStream))
+				using (var zip = new ZipFile(updateFile))
 				{
-	                var packageManifest = sr.ReadToEnd();
+					// The manifest sits under a folder named after the package file, so the file name
+					// must equal the package ID used inside the archive; a file named otherwise is left
+					// out of the list.
+					var ze = zip.GetEntry(@"Data/Updater/Updates/" + packageId + @"/XML/PackageManifest.xml");
+					if (ze == null) continue;
+					var zipStream = zip.GetInputStream(ze);
+					using (var sr = new StreamReader(zipStream))
+					{
+						var packageManifest = sr.ReadToEnd();
 
-					var xdoc = XElement.Parse(packageManifest);
+						var xdoc = XElement.Parse(packageManifest);
 
-					// A missing element becomes an empty string, and only the first match anywhere
-					// in the document counts. The result version is parsed from the raw manifest
-					// text.
-					Add(new UpdateFile(GetNodeValue(xdoc.Descendants("UpdateID").FirstOrDefault()),
-					                   GetNodeValue(xdoc.Descendants("Type").FirstOrDefault()),
-					                   GetNodeValue(xdoc.Descendants("Description").FirstOrDefault()),
-					                   GetNodeValue(xdoc.Descendants("TargetPackageIDs").FirstOrDefault()),
-					                   GetNodeValue(xdoc.Descendants("UpdateCompleteStage").FirstOrDefault()),
-					                   ManagerUtils.GetResultVersion(packageManifest),
-					                   GetNodeValueBool(xdoc.Descendants("PowershellNeeded").FirstOrDefault())));
+						// A missing element becomes an empty string, and only the first match anywhere
+						// in the document counts. The result version is parsed from the raw manifest
+						// text.
+						Add(new UpdateFile(GetNodeValue(xdoc.Descendants("UpdateID").FirstOrDefault()),
+						                   GetNodeValue(xdoc.Descendants("Type").FirstOrDefault()),
+						                   GetNodeValue(xdoc.Descendants("Description").FirstOrDefault()),
+						                   GetNodeValue(xdoc.Descendants("TargetPackageIDs").FirstOrDefault()),
+						                   GetNodeValue(xdoc.Descendants("UpdateCompleteStage").FirstOrDefault()),
+						                   ManagerUtils.GetResultVersion(packageManifest),
+						                   GetNodeValueBool(xdoc.Descendants("PowershellNeeded").FirstOrDefault())));
+					}
 				}
-				
-				zip.Close();
 			}
 
 		}

@@ -49,12 +49,18 @@ namespace Updater.Manager.Controls
 			// Background is drawn first so selection highlighting sits under the text, and the
 			// focus rectangle is drawn last so it sits on top.
 			e.DrawBackground();
-			gr.DrawString( "Update ID", OnGetUpdateIdFont( FontStyle.Regular ), new SolidBrush( OnGetUpdateIdCaptionColor() ), OnGetUpdateIdCaptionLocation( pt ) );
-			gr.DrawString( updateFile.UpdateId, OnGetUpdateIdFont( FontStyle.Bold ), new SolidBrush( OnGetUpdateIdColor() ), OnGetUpdateIdLocation( pt ) );
-			gr.DrawString( "Type", OnGetTypeFont( FontStyle.Regular ), new SolidBrush( OnGetTypeCaptionColor() ), OnGetTypeCaptionLocation( pt ) );
-			gr.DrawString( updateFile.Type, OnGetTypeFont( FontStyle.Bold ), new SolidBrush( OnGetTypeColor() ), OnGetTypeLocation( pt ) );
-			gr.DrawString("Description", OnGetDescriptionFont( FontStyle.Regular ), new SolidBrush( OnGetDescriptionCaptionColor() ), OnGetDescriptionCaptionLocation( pt ) );
-			gr.DrawString( updateFile.Description, OnGetDescriptionFont( FontStyle.Italic ), new SolidBrush( OnGetDescriptionColor() ), OnGetDescriptionLocation( pt ) );
+			using (var font = OnGetUpdateIdFont( FontStyle.Regular )) using (var brush = new SolidBrush( OnGetUpdateIdCaptionColor() ))
+				gr.DrawString( "Update ID", font, brush, OnGetUpdateIdCaptionLocation( pt ) );
+			using (var font = OnGetUpdateIdFont( FontStyle.Bold )) using (var brush = new SolidBrush( OnGetUpdateIdColor() ))
+				gr.DrawString( updateFile.UpdateId, font, brush, OnGetUpdateIdLocation( pt ) );
+			using (var font = OnGetTypeFont( FontStyle.Regular )) using (var brush = new SolidBrush( OnGetTypeCaptionColor() ))
+				gr.DrawString( "Type", font, brush, OnGetTypeCaptionLocation( pt ) );
+			using (var font = OnGetTypeFont( FontStyle.Bold )) using (var brush = new SolidBrush( OnGetTypeColor() ))
+				gr.DrawString( updateFile.Type, font, brush, OnGetTypeLocation( pt ) );
+			using (var font = OnGetDescriptionFont( FontStyle.Regular )) using (var brush = new SolidBrush( OnGetDescriptionCaptionColor() ))
+				gr.DrawString( "Description", font, brush, OnGetDescriptionCaptionLocation( pt ) );
+			using (var font = OnGetDescriptionFont( FontStyle.Italic )) using (var brush = new SolidBrush( OnGetDescriptionColor() ))
+				gr.DrawString( updateFile.Description, font, brush, OnGetDescriptionLocation( pt ) );
 			e.DrawFocusRectangle();
 		}
 

@@ -1,8 +1,9 @@
+using System;
 using System.Windows.Forms;
 
 namespace Updater.Manager.Interfaces
 {
-    public interface IUpdateLogView
+    public interface IUpdateLogView : IDisposable
     {
         string LogXml { set; }
 

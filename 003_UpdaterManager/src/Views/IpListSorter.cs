@@ -37,12 +37,11 @@ namespace Updater.Manager.Views
 			var listViewItemY = (ListViewItem) y;
             // Rows without a Tag compare as equal to everything, so they are left unordered.
             if (listViewItemX.Tag == null || listViewItemY.Tag == null) return 0;
-		    // The IP address text is appended as a tiebreaker, so rows equal in the sort column
-		    // still order by address.
-		    var result = comparer.Compare(
-				listViewItemX.SubItems[SortColumn].Text + listViewItemX.SubItems[IpListColumns.IpAddress].Text,
-				listViewItemY.SubItems[SortColumn].Text + listViewItemY.SubItems[IpListColumns.IpAddress].Text
-				);
+		    // The IP address text is the tiebreaker, so rows equal in the sort column still order
+		    // by address.
+		    var result = comparer.Compare(listViewItemX.SubItems[SortColumn].Text, listViewItemY.SubItems[SortColumn].Text);
+		    if (result == 0)
+			    result = comparer.Compare(listViewItemX.SubItems[IpListColumns.IpAddress].Text, listViewItemY.SubItems[IpListColumns.IpAddress].Text);
 			if (SortOrder == SortOrder.Ascending) { return result; } else if (SortOrder == SortOrder.Descending) { return -result; }
 			// SortOrder.None makes every pair equal, leaving the order as the sort algorithm
 			// leaves it.
