@@ -51,14 +51,12 @@ namespace Updater.Data
 
             Type[] types = this.assembly.GetTypes();
 
-            foreach (var t in types)
+            foreach (var providerType in types)
             {
                 // The first concrete type that can be created is used; an interface or abstract
                 // match throws from CreateInstance rather than being skipped.
-                if (typeof(IDataProvider).IsAssignableFrom(t))
+                if (typeof(IDataProvider).IsAssignableFrom(providerType))
                 {
-                    Type providerType = t;
-
                     IDataProvider provider = Activator.CreateInstance(providerType) as IDataProvider;
 
                     if (provider != null)
@@ -73,16 +71,16 @@ namespace Updater.Data
                         {
                             CheckFieldCount(reader, fieldMap);
 
-                            T newTyype = new T();
+                            T newItem = new T();
 
                             for (int i = 0; i < reader.FieldCount; i++)
                             {
                                 // Column values are set without conversion, so property types must
                                 // match the reader's value types.
-                                fieldMap[i].SetValue(newTyype, reader[i], null);
+                                fieldMap[i].SetValue(newItem, reader[i], null);
                             }
 
-                            list.Add(newTyype);
+                            list.Add(newItem);
                         });
 
                         return list;
@@ -98,15 +96,15 @@ namespace Updater.Data
         {
             var list = GetData<T>(providerName, query, fieldMap);
 
-            using (StringWriter str = new StringWriter())
+            using (StringWriter writer = new StringWriter())
             {
                 // List<T> serializes as an ArrayOf element wrapping one element per item, so T
                 // needs a public parameterless constructor.
-                XmlSerializer i = new XmlSerializer(typeof(List<T>));
+                XmlSerializer serializer = new XmlSerializer(typeof(List<T>));
 
-                i.Serialize(str, list);
+                serializer.Serialize(writer, list);
 
-                return str.ToString();
+                return writer.ToString();
             }
         }
 
@@ -138,9 +136,9 @@ namespace Updater.Data
 
         private string GetAssemblyPath(ProviderName providerName)
         {
-            ProviderInfo name = GetProvider(providerName);
+            ProviderInfo provider = GetProvider(providerName);
             // An unknown provider name yields an empty path, which makes LoadFile throw.
-            return name != null ? Path.Combine(AppPath(), name.Assembly) : string.Empty;
+            return provider != null ? Path.Combine(AppPath(), provider.Assembly) : string.Empty;
         }
 
         private ProviderInfo GetProvider(ProviderName providerName)
@@ -158,8 +156,8 @@ namespace Updater.Data
 
         private void LoadAssembly(ProviderName providerName)
         {
-            string info = GetAssemblyPath(providerName);
-            this.assembly = Assembly.LoadFile(info);
+            string path = GetAssemblyPath(providerName);
+            this.assembly = Assembly.LoadFile(path);
         }
 
         private void LoadAssemblyConfig()
