@@ -41,8 +41,6 @@ namespace Updater.Manager.App
 
     private IUpdateMonitor updateMonitor;
 
-    private string checkFilter;
-
     private string selectedFilter;
 
     private PlayerList filterPlayers = new PlayerList();
@@ -652,8 +650,7 @@ namespace Updater.Manager.App
         (new []{','}, StringSplitOptions.RemoveEmptyEntries);
       for (int i = 0; i < targetPackageIds.Length; i++)
       {
-        string s = targetPackageIds[i];
-        targetPackageIds[i] = s.Trim();
+        targetPackageIds[i] = targetPackageIds[i].Trim();
       }
       foreach (Player player in presenter.GetPlayers())
       {
@@ -980,11 +977,11 @@ namespace Updater.Manager.App
     {
       var result = new List<string>();
       var players = from player in filterPlayers orderby player.PlayerType, player.StoreName select player;
-      var beamers = from player in players select player.PlayerType;
-      List<string> filteredBeamers = beamers.Distinct().ToList();
-      foreach (string beamer in filteredBeamers)
+      var playerTypes = from player in players select player.PlayerType;
+      List<string> filteredPlayerTypes = playerTypes.Distinct().ToList();
+      foreach (string playerType in filteredPlayerTypes)
       {
-        result.Add(beamer);
+        result.Add(playerType);
       }
       return result;
     }
