@@ -216,7 +216,7 @@ namespace Updater.Manager.App
       }
     }
 
-    public void CreateNewIplist()
+    public void CreateNewIpList()
     {
       // A non-empty list is saved first, which may prompt for a file name, before the current path
       // is cleared and the list emptied; a cancelled prompt leaves the list as it is.
@@ -623,7 +623,7 @@ namespace Updater.Manager.App
 
     public void ShowLogWindow(string logPath)
     {
-      presenter.ShowLogWindows(logPath);
+      presenter.ShowLogWindow(logPath);
     }
 
     public void UpdateStoreNameFilter(string storeNameFilter, bool doFilter)

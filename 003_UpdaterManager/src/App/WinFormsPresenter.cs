@@ -1027,7 +1027,7 @@ namespace Updater.Manager.App
             item.SubItems[IpListColumns.Log].Text = File.Exists(path) ? path : string.Empty;
         }
 
-        public void ShowLogWindows(string logPath)
+        public void ShowLogWindow(string logPath)
         {
             using (IUpdateLogView view = new UpdateLogView())
             using (StreamReader reader = new StreamReader(logPath))

@@ -15,7 +15,7 @@ namespace Updater.Manager.Interfaces
 
         void CheckTargetPlayers();
 
-        void CreateNewIplist();
+        void CreateNewIpList();
 
         void DeleteIpEntries();
 

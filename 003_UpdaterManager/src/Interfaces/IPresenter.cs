@@ -124,7 +124,7 @@ namespace Updater.Manager.Interfaces
 
         void ShowDefaultCursor();
 
-        void ShowLogWindows(string logPath);
+        void ShowLogWindow(string logPath);
 
         void ShowMessage(string text, string caption);
 

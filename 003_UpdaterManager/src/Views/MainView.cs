@@ -130,7 +130,7 @@ namespace Updater.Manager.Views
 
 		void NewButtonClick(object sender, EventArgs e)
 		{
-			controller.CreateNewIplist();
+			controller.CreateNewIpList();
 		}
 
 		void LoadButtonClick(object sender, EventArgs e)
