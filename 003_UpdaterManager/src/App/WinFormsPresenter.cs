@@ -1,7 +1,3 @@
-#region File Header
-
-#endregion
-
 #region Imports
 
 using System;
@@ -24,10 +20,6 @@ using System.Text;
 
 namespace Updater.Manager.App
 {
-    #region Using Directives
-
-    #endregion
-
     public class WinFormsPresenter : IPresenter
     {
         #region Constructors
@@ -194,11 +186,10 @@ namespace Updater.Manager.App
                 item.SubItems[IpListColumns.Check].Text = player.Check;
                 item.SubItems[IpListColumns.IpAddress].Text = player.IpAddress;
                 item.SubItems[IpListColumns.AdminPassword].Text = player.PasswordAlias;
-                item.SubItems[Views.IpListColumns.Description].Text = player.Description;
-                item.SubItems[Views.IpListColumns.StoreName].Text = player.StoreName;
-                item.SubItems[Views.IpListColumns.PlayerType].Text = player.PlayerType;
-                item.SubItems[Views.IpListColumns.Notes].Text = player.Notes;
-                item.SubItems[IpListColumns.AdminPassword].Text = player.PasswordAlias;
+                item.SubItems[IpListColumns.Description].Text = player.Description;
+                item.SubItems[IpListColumns.StoreName].Text = player.StoreName;
+                item.SubItems[IpListColumns.PlayerType].Text = player.PlayerType;
+                item.SubItems[IpListColumns.Notes].Text = player.Notes;
                 // Without this, each sub-item would take the row's style and the per-cell
                 // ForeColor values set elsewhere would not show.
                 item.UseItemStyleForSubItems = false;
@@ -363,7 +354,7 @@ namespace Updater.Manager.App
         {
             // Expects at least one row. With an empty list, index -1 throws.
             var item = view.IpList.Items[view.IpList.Items.Count - 1];
-            return item.SubItems[Views.IpListColumns.IpAddress].Text;
+            return item.SubItems[IpListColumns.IpAddress].Text;
         }
 
         /// <summary>
@@ -376,7 +367,7 @@ namespace Updater.Manager.App
             // Rows are shown this status by SetUpdateStatusToAwaitingUpdate, so this gives the
             // next player to process in list order.
             foreach (var item in view.IpList.Items.Cast<ListViewItem>().
-                Where(item => item.SubItems[Views.IpListColumns.UpdateStatus].Text == Resources.AwaitingUpdate))
+                Where(item => item.SubItems[IpListColumns.UpdateStatus].Text == Resources.AwaitingUpdate))
             {
                 result = item.SubItems[IpListColumns.IpAddress].Text;
                 break;
@@ -483,30 +474,26 @@ namespace Updater.Manager.App
 
         public bool IsControlA(bool control, int code)
         {
-            // For an enum, GetHashCode returns its underlying integer value, so this compares the
-            // raw key code with Keys.A.
-            return control && code == Keys.A.GetHashCode();
+            return control && code == (int)Keys.A;
         }
 
         public bool IsDeleteKey(int code)
         {
-            // Compares the raw key code with the integer value of Keys.Delete, in the same way as
-            // IsControlA.
-            return code == Keys.Delete.GetHashCode();
+            return code == (int)Keys.Delete;
         }
 
         public void LaunchComponentVersionsDialog()
         {
             // Expects an update to have been chosen, because updateFile must not be null here.
-            using (var view = new ComponentVersionsView { UpdateId = updateFile.UpdateId })
-                view.ShowDialog();
+            using (var dialog = new ComponentVersionsView { UpdateId = updateFile.UpdateId })
+                dialog.ShowDialog();
         }
 
         public void ClearAllPlayerHighlights()
         {
             foreach (ListViewItem item in view.IpList.Items)
             {
-                item.SubItems[Views.IpListColumns.IpAddress].ForeColor = Color.Black;
+                item.SubItems[IpListColumns.IpAddress].ForeColor = Color.Black;
             }
             Application.DoEvents();
         }
@@ -516,7 +503,7 @@ namespace Updater.Manager.App
             var item = FindListViewItemByIp(ipAddress);
             if (item != null)
             {
-                item.SubItems[Views.IpListColumns.IpAddress].ForeColor = Color.BlueViolet;
+                item.SubItems[IpListColumns.IpAddress].ForeColor = Color.BlueViolet;
             }
             Application.DoEvents();
         }
@@ -565,10 +552,10 @@ namespace Updater.Manager.App
 
         public void LaunchOptionsDialog()
         {
-            using (var view = new OptionsView())
+            using (var dialog = new OptionsView())
             {
                 // The aliases are read again, so the password list shows what was saved.
-                if (view.ShowDialog() == DialogResult.OK)
+                if (dialog.ShowDialog() == DialogResult.OK)
                     Initialize();
             }
         }
@@ -625,11 +612,11 @@ namespace Updater.Manager.App
 
             // The list shown is always built from Utils.UpdatesPath, and the updateFileList
             // argument is not used. Cancelling returns null.
-            using (var view = new UpdateFileView {UpdateFileList = new UpdateFileList(Utils.UpdatesPath)})
+            using (var dialog = new UpdateFileView {UpdateFileList = new UpdateFileList(Utils.UpdatesPath)})
             {
-                if (view.ShowDialog() == DialogResult.OK)
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    result = view.UpdateFile;
+                    result = dialog.UpdateFile;
                 }
             }
             return result;
@@ -1029,7 +1016,7 @@ namespace Updater.Manager.App
 
         public void ShowLogWindow(string logPath)
         {
-            using (IUpdateLogView view = new UpdateLogView())
+            using (IUpdateLogView logView = new UpdateLogView())
             using (StreamReader reader = new StreamReader(logPath))
             {
                 string logXml = reader.ReadToEnd();
@@ -1041,8 +1028,8 @@ namespace Updater.Manager.App
                 }
                 else
                 {
-                    view.LogXml = logXml;
-                    view.ShowDialog();
+                    logView.LogXml = logXml;
+                    logView.ShowDialog();
                 }
             }
         }
@@ -1051,7 +1038,7 @@ namespace Updater.Manager.App
         {
             // Players can be checked only once an update has been chosen, because compatibility is
             // judged against that update.
-            view.CheckPlayersButton.Enabled = !(UpdateFile == null);
+            view.CheckPlayersButton.Enabled = UpdateFile != null;
         }
 
         public void UpdateSaveEnabledState(bool isDirty)
