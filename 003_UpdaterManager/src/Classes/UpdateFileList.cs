@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -8,7 +6,6 @@ using System.Xml.Linq;
 using ICSharpCode.SharpZipLib.Zip;
 
 using Updater.Manager.Interfaces;
-using Updater.Manager.Properties;
 
 namespace Updater.Manager.Classes
 {
@@ -47,7 +44,7 @@ namespace Updater.Manager.Classes
 		/// </summary>
 		public UpdateFile MostRecentUpdate()
 		{
-			return Count > 0 ? (base[0]) : null;
+			return Count > 0 ? this[0] : null;
 		}
 		#endregion
 
@@ -65,9 +62,9 @@ namespace Updater.Manager.Classes
 					// The manifest sits under a folder named after the package file, so the file name
 					// must equal the package ID used inside the archive; a file named otherwise is left
 					// out of the list.
-					var ze = zip.GetEntry(@"Data/Updater/Updates/" + packageId + @"/XML/PackageManifest.xml");
-					if (ze == null) continue;
-					var zipStream = zip.GetInputStream(ze);
+					var manifestEntry = zip.GetEntry(@"Data/Updater/Updates/" + packageId + @"/XML/PackageManifest.xml");
+					if (manifestEntry == null) continue;
+					var zipStream = zip.GetInputStream(manifestEntry);
 					using (var sr = new StreamReader(zipStream))
 					{
 						var packageManifest = sr.ReadToEnd();
@@ -92,10 +89,9 @@ namespace Updater.Manager.Classes
 
 		static bool GetNodeValueBool(XElement node)
 		{
-			var res = GetNodeValue(node);
 			// Matching ignores case, so "True" counts. Any other text, or a missing element, is
 			// false.
-			return res.ToLower() == "true";
+			return GetNodeValue(node).ToLower() == "true";
 		}
 
 		static string GetNodeValue(XElement node)

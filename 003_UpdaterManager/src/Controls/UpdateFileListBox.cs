@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Updater.Manager.Classes;
 using Updater.Manager.Interfaces;
 
 namespace Updater.Manager.Controls
@@ -28,7 +26,7 @@ namespace Updater.Manager.Controls
 				Items.Clear();
 				updateFileList = value;
 				if (updateFileList == null) return;
-				foreach (var item in (IEnumerable<UpdateFile>)updateFileList)
+				foreach (var item in updateFileList)
 				{
 					Items.Add(item);
 				}

@@ -1,8 +1,5 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
-
-using ICSharpCode.SharpZipLib.Zip;
 
 using Updater.Manager.Classes;
 using Updater.Manager.Interfaces;
