@@ -35,22 +35,22 @@ namespace Updater.Manager.Classes
 
 		public static IEnumerable<string> GetNames()
 		{
-			var l = new List<string>();
+			var names = new List<string>();
 			foreach (var field in GetFields())
 			{
-				l.Add(field.Name);
+				names.Add(field.Name);
 			}
-			return l;
+			return names;
 		}
 
 		public static IEnumerable<T> GetValues()
 		{
-			var l = new List<T>();
+			var values = new List<T>();
 			foreach (var field in GetFields())
 			{
-				l.Add(Parse(field.Name));
+				values.Add(Parse(field.Name));
 			}
-			return l;
+			return values;
 		}
 
 	    public static T Parse(string value)

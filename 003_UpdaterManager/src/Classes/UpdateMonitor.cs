@@ -81,72 +81,72 @@ namespace Updater.Manager.Classes {
         /// the applications. Loss of ping counts as the start of the reboot.
         /// </summary>
         private void RunForReboot(IPresenter presenter, Options options, Player player) {
-            UpdateMonitorItem m = this.dictionary[player.IpAddress];
+            UpdateMonitorItem monitorItem = this.dictionary[player.IpAddress];
             string errorMessage;
-            m.Status = GetUpdateStatus(player.IpAddress, m, out errorMessage);
-            m.ErrorMessage = errorMessage;
+            monitorItem.Status = GetUpdateStatus(player.IpAddress, monitorItem, out errorMessage);
+            monitorItem.ErrorMessage = errorMessage;
             // The ping timer starts at the first Rebooting pass and is not reset, so PingTimeout
             // limits the total time spent unreachable.
-            if (m.Status == UpdateStatus.Rebooting) {
-                if (!m.Timing) {
-                    m.TimingStart = DateTime.Now;
-                    m.Timing = true;
+            if (monitorItem.Status == UpdateStatus.Rebooting) {
+                if (!monitorItem.Timing) {
+                    monitorItem.TimingStart = DateTime.Now;
+                    monitorItem.Timing = true;
                 }
-                if ((DateTime.Now - m.TimingStart).TotalSeconds > options.PingTimeout) {
-                    m.Status = UpdateStatus.Error;
-                    m.ErrorMessage = "Ping Timeout exceeded";
+                if ((DateTime.Now - monitorItem.TimingStart).TotalSeconds > options.PingTimeout) {
+                    monitorItem.Status = UpdateStatus.Error;
+                    monitorItem.ErrorMessage = "Ping Timeout exceeded";
                 }
             } else {
                 var statusTimeout = options.StatusTimeout;
                 // A StatusTimeout of zero or less turns off the limit on how long a status may
                 // stay the same.
                 if (statusTimeout > 0) {
-                    if (m.TimeSinceStatusChanged.TotalSeconds > statusTimeout) {
-                        m.Status = UpdateStatus.Error;
-                        m.ErrorMessage = string.Format("{0} seconds timeout", statusTimeout);
+                    if (monitorItem.TimeSinceStatusChanged.TotalSeconds > statusTimeout) {
+                        monitorItem.Status = UpdateStatus.Error;
+                        monitorItem.ErrorMessage = string.Format("{0} seconds timeout", statusTimeout);
                     }
                 }
             }
-            DisplayUpdateStatus(player.IpAddress, m.Status, m.ErrorMessage);
-            if (m.Status == UpdateStatus.Success) {
+            DisplayUpdateStatus(player.IpAddress, monitorItem.Status, monitorItem.ErrorMessage);
+            if (monitorItem.Status == UpdateStatus.Success) {
                 UpdateLogFileForOnePlayer(player);
                 presenter.UpdateLogButtons();
             }
         }
 
         private void RunForResultVersion(IPresenter presenter, Player player) {
-            UpdateMonitorItem m = this.dictionary[player.IpAddress];
+            UpdateMonitorItem monitorItem = this.dictionary[player.IpAddress];
             string resultVersion = presenter.UpdateFile.ManifestResultVersion;
             string playerResultVersion = ManagerUtils.GetAmxVersionResultVersion(player.IpAddress, player.Password);
             if (playerResultVersion.StartsWith(resultVersion)) {
-                m.Status = UpdateStatus.Success;
+                monitorItem.Status = UpdateStatus.Success;
             } else {
-                m.Status = UpdateStatus.Updating;
+                monitorItem.Status = UpdateStatus.Updating;
             }
-            m.ErrorMessage = string.Empty;
-            DisplayUpdateStatus(player.IpAddress, m.Status, m.ErrorMessage);
-            if (m.Status == UpdateStatus.Success) {
+            monitorItem.ErrorMessage = string.Empty;
+            DisplayUpdateStatus(player.IpAddress, monitorItem.Status, monitorItem.ErrorMessage);
+            if (monitorItem.Status == UpdateStatus.Success) {
                 UpdateLogFileForOnePlayer(player);
                 presenter.UpdateLogButtons();
             }
         }
 
         private void RunForTimedResult(IPresenter presenter, Player player) {
-            UpdateMonitorItem m = this.dictionary[player.IpAddress];
-            if (!m.Timing) {
-                m.TimingStart = DateTime.Now;
-                m.Timing = true;
+            UpdateMonitorItem monitorItem = this.dictionary[player.IpAddress];
+            if (!monitorItem.Timing) {
+                monitorItem.TimingStart = DateTime.Now;
+                monitorItem.Timing = true;
             }
             // A fixed 30 seconds from the first pass for this player. Success comes on the first
             // pass after that, so the real wait depends on how often Run is called.
-            if ((DateTime.Now - m.TimingStart).TotalSeconds > 30) {
-                m.Status = UpdateStatus.Success;
+            if ((DateTime.Now - monitorItem.TimingStart).TotalSeconds > 30) {
+                monitorItem.Status = UpdateStatus.Success;
             } else {
-                m.Status = UpdateStatus.Updating;
+                monitorItem.Status = UpdateStatus.Updating;
             }
-            m.ErrorMessage = string.Empty;
-            DisplayUpdateStatus(player.IpAddress, m.Status, m.ErrorMessage);
-            if (m.Status == UpdateStatus.Success) {
+            monitorItem.ErrorMessage = string.Empty;
+            DisplayUpdateStatus(player.IpAddress, monitorItem.Status, monitorItem.ErrorMessage);
+            if (monitorItem.Status == UpdateStatus.Success) {
                 UpdateLogFileForOnePlayer(player);
                 presenter.UpdateLogButtons();
             }

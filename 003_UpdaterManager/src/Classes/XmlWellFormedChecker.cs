@@ -38,7 +38,7 @@ namespace Updater.Manager.Classes {
             var mstream = new MemoryStream(bytes);
             // These settings are not passed here, so text input is checked with the reader
             // defaults, not the ones from GetSettings.
-            return XmlReader.Create(mstream); ;
+            return XmlReader.Create(mstream);
         }
         private static XmlReaderSettings GetSettings() {
             var settings = new XmlReaderSettings {
