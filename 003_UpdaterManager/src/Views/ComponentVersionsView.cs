@@ -48,7 +48,7 @@ namespace Updater.Manager.Views {
 			CopyExecutableButton.TabIndex = 1;
 			CopyExecutableButton.Text = "Copy Executable Details";
 			CopyExecutableButton.UseVisualStyleBackColor = true;
-			CopyExecutableButton.Click += new EventHandler(CopyExecutableButton_Click);
+			CopyExecutableButton.Click += new EventHandler(CopyExecutableButtonClick);
 			//
 			// CopyAllButton
 			//
@@ -99,7 +99,7 @@ namespace Updater.Manager.Views {
 			// The update id must be set before the form loads; files are read from
 			// Updates\<id>\Files under the application path, and GetDirectories throws if that
 			// folder is missing.
-			string filesDirPath = Path.Combine(Utils.AppPath() + @"\Updates", updateId + @"\Files");
+			string filesDirPath = Path.Combine(Utils.UpdatesPath, updateId + @"\Files");
 			string[] folders = Directory.GetDirectories(filesDirPath);
 			ComponentTree.BeginUpdate();
 			ComponentTree.Columns.Add(new TreeListColumn("ComponentName", "Component Name", 300));
@@ -131,7 +131,7 @@ namespace Updater.Manager.Views {
 			CopyAllButton.Left = Width / 2 + 4;
 		}
 
-		private void CopyExecutableButton_Click(object sender, EventArgs e) {
+		private void CopyExecutableButtonClick(object sender, EventArgs e) {
 			CopyDetails(true);
 		}
 
@@ -143,7 +143,7 @@ namespace Updater.Manager.Views {
 		/// Copies the Copy All lines; with executablesOnly, only the .exe files and their folders.
 		/// </summary>
 		private void CopyDetails(bool executablesOnly) {
-			string seperator = "\t";
+			string separator = "\t";
 			StringBuilder sb = new StringBuilder();
 			// Output is formatted as follows;
 			//	[FolderName]
@@ -153,7 +153,7 @@ namespace Updater.Manager.Views {
 					StringBuilder fileLines = new StringBuilder();
 					foreach (Node childNode in node.Nodes) {
 						if (!executablesOnly || Convert.ToString(childNode[0]).EndsWith(".exe", StringComparison.OrdinalIgnoreCase)) {
-							fileLines.AppendLine(seperator + childNode[0] + seperator + childNode[1]);
+							fileLines.AppendLine(separator + childNode[0] + separator + childNode[1]);
 						}
 					}
 					if (executablesOnly && fileLines.Length == 0) {
@@ -163,9 +163,9 @@ namespace Updater.Manager.Views {
 					// A folder with no files gets a leading tab, so its line is indented like a
 					// file row.
 					if (!node.HasChildren) {
-						line += seperator;
+						line += separator;
 					}
-					line += node[0] + seperator + node[1];
+					line += node[0] + separator + node[1];
 					sb.AppendLine(line);
 					sb.Append(fileLines);
 				}
