@@ -64,22 +64,17 @@ namespace Updater.Manager.Settings
 
         private static string GetCurrentIpListFileName()
         {
-            var settingsXml = GetSettingsXml();
-			var currentIpListFileName = GetNodeValue(settingsXml, "CurrentIpListFileName");
-			return currentIpListFileName;
+            return GetNodeValue(GetSettingsXml(), "CurrentIpListFileName");
 		}
 
         private static string GetCurrentIpListFolder()
         {
-            var settingsXml = GetSettingsXml();
-            var currentIpListFolder = GetNodeValue(settingsXml, "CurrentIpListFolder");
-            return currentIpListFolder;
+            return GetNodeValue(GetSettingsXml(), "CurrentIpListFolder");
         }
 
         private static string GetCurrentPasswordAlias()
         {
-            var settingsXml = GetSettingsXml();
-            var currentPasswordAlias = GetNodeValue(settingsXml, "CurrentPasswordAlias");
+            var currentPasswordAlias = GetNodeValue(GetSettingsXml(), "CurrentPasswordAlias");
             // An empty or missing element falls back to the built-in default alias.
             if (currentPasswordAlias == string.Empty)
             {
