@@ -79,7 +79,7 @@ namespace Updater.Manager.App
 		/// </summary>
 		public bool HasIpListChanged(PlayerList newIpList)
 		{
-			return Utils.CompareSequences(playerList.AsEnumerable(), newIpList.AsEnumerable()) != 0;
+			return Utils.CompareSequences(playerList, newIpList) != 0;
 		}
 
 		#endregion		
