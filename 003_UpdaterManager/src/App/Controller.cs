@@ -88,7 +88,7 @@ namespace Updater.Manager.App
           byte lastByte = Convert.ToByte(octets[3]);
           // The last octet is a byte, so the search stops at 255 instead of rolling over into the
           // next subnet; nothing is added in that case.
-          if (lastByte == 255)
+          if (lastByte == byte.MaxValue)
           {
             found = false;
             break;
@@ -271,7 +271,7 @@ namespace Updater.Manager.App
             // Imported players always start out unselected, with the admin password and alias from
             // the presenter; rows that fail validation are shown in a failure list rather than
             // added.
-            player.Check = "0";
+            player.Check = Resources.Zero;
             if (Validate(player))
             {
               player.Password = presenter.AdminPassword;

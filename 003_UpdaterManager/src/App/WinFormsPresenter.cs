@@ -150,7 +150,7 @@ namespace Updater.Manager.App
                                     IpAddress = ipAddress, 
                                     PasswordAlias = AdminPasswordAlias, 
                                     Password = AdminPassword, 
-                                    Check = "1"
+                                    Check = Resources.One
                                 };
             AddPlayer(player);
         }
